@@ -41,6 +41,7 @@ public class RoundGift : MonoBehaviour {
 	public GameObject bgrBlack;
 	public  Dictionary<int,TypeGift> _Convert = new Dictionary<int, TypeGift>();
 	public Text InternetTxt;
+	public string PingAddress = "8.8.8.8";// address the connection check pings
 
 	private int AdsCountSpin;
 	bool isSpin = true;
@@ -98,7 +99,7 @@ public class RoundGift : MonoBehaviour {
 	}
 	IEnumerator CheckConnectionToMasterServer(){
 		Debug.Log ("dds");
-		Ping pingMasterServer = new Ping("8.8.8.8");
+		Ping pingMasterServer = new Ping(PingAddress);
 		float startTime = Time.time;
 		// Waits in 2-second steps, so at most one wait before the result is read.
 		while (!pingMasterServer.isDone  && Time.time < startTime + 2)
@@ -175,9 +176,8 @@ public class RoundGift : MonoBehaviour {
 
 			mysequence.OnComplete (SpinDone);
 			// Adds the rest of the circle past this slot, e.g. (12-5)*30 = 210, so the next
-			// relative spin first returns to the start offset. rotation.z is a quaternion
-			// component, not degrees.
-			OldRotate = RoundBGR.transform.rotation.z+(NumAngle-Value ) * (360 / NumAngle) ;
+			// relative spin first returns to the start offset.
+			OldRotate = (NumAngle-Value ) * (360 / NumAngle) ;
 		}
 
 	}
