@@ -1,6 +1,5 @@
 // The engine's part for the lucky-wheel screen: builds the scene's objects, runs the frames and
 // takes the screen's buttons as words typed one a line: spin, close, home.
-// Usage: dotnet run --project example [-- address to ping, default 127.0.0.1]
 using System;
 using System.IO;
 using System.Linq;
