@@ -47,17 +47,17 @@ public class RoundGift : MonoBehaviour {
 	bool isSpin = true;
 	private bool internetStatus ;
 
-	private string InterstitialUnityId = "ca-app-pub-0000000000000000/0000000000";
+	private string InterstitialUnitId = "ca-app-pub-0000000000000000/0000000000";
 	void Awake(){
 		if (SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.IsInited) 
 		{
-			if (!SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.InterstisialUnitId.Equals (InterstitialUnityId))
-				SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.SetInterstisialsUnitID (InterstitialUnityId);
+			if (!SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.InterstisialUnitId.Equals (InterstitialUnitId))
+				SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.SetInterstisialsUnitID (InterstitialUnitId);
 				
 		}
 		else
 		{
-			SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.Init (InterstitialUnityId);
+			SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance.Init (InterstitialUnitId);
 
 		}
 		Instance = this;
