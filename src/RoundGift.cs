@@ -22,7 +22,6 @@ public class RoundGift : MonoBehaviour {
 	public int numPunch;
 	public int numLaze;
 	public int numPower;
-	private Sequence mySequence;
 	public Text txtNumSpin;
 	public Text txtNumLaze;
 	public Text txtNumPunch;
@@ -94,8 +93,7 @@ public class RoundGift : MonoBehaviour {
 		// Integer division by a non-zero NumAngle gives a half-slot offset, e.g. 12 slots give
 		// 360/24 = 15 degrees.
 		float angleOld = 360 / (NumAngle * 2);
-		Vector3 oldBackGr = new Vector3 (0,0,angleOld) ;
-		RoundBGR.transform.eulerAngles = oldBackGr;
+		RoundBGR.transform.eulerAngles = new Vector3 (0,0,angleOld) ;
 	}
 	IEnumerator CheckConnectionToMasterServer(){
 		Debug.Log ("dds");
@@ -168,8 +166,7 @@ public class RoundGift : MonoBehaviour {
 			mysequence = DOTween.Sequence ();
 			// For example, MinLap 3 with Value 5 of 12 gives 3*360 + 150 = 1230 degrees.
 			AngleRotate = MinLap * 360 + RandomRotate (); //goc muon quay
-            var RoatateAndroundBRG = RoundBGR.transform.DORotate (new Vector3 (0, 0, AngleRotate + OldRotate), timeRound, RotateMode.Fast).SetEase (Ease.InOutSine).SetRelative (true);
-			mysequence.Append (RoatateAndroundBRG);
+			mysequence.Append (RoundBGR.transform.DORotate (new Vector3 (0, 0, AngleRotate + OldRotate), timeRound, RotateMode.Fast).SetEase (Ease.InOutSine).SetRelative (true));
 
 	
 
@@ -281,8 +278,7 @@ public class RoundGift : MonoBehaviour {
 	Tweener ZoomPopup(Vector3 endScale,float _time)
 	{
 		
-		Tweener  tween5 = PopupSpin.transform.DOScale (endScale, _time);
-		return tween5;
+		return PopupSpin.transform.DOScale (endScale, _time);
 	}
 
 }
